@@ -12,7 +12,7 @@ namespace UnityStandardAssets._2D
 				print ("Entered");
 
 				Process process = new Process ();
-				process.StartInfo.FileName = @"D:\ドキュメント\TORRALIO\pinball_workspace\ReqSender.exe";
+				process.StartInfo.FileName = Application.dataPath + "/ReqSender.exe";
 				process.StartInfo.Arguments = "http://localhost:8080/api/" + " " + "姓" + " " + "名" + " " + ScoreSystem.getScore() + " 0";
 				process.StartInfo.CreateNoWindow = true;
 				process.StartInfo.UseShellExecute = false;
