@@ -176,13 +176,17 @@ public class Table {
 
 	public string State () {
 		Rigidbody ball = GameObject.Find ("Ball").GetComponent<Rigidbody> ();
-		int lit = new [] { "Shita1(Spring)", "Shita2", "Shita3" }.Count (n => GameObject.Find (n).GetComponent<Renderer> ().material.GetColor ("_EmissionColor").a > 0);
 		return string.Format ("score {0} life {1} | ball {2} velocity {3} | LFlipController {4} RFlipController {5} L_Flipper {6} R_Flipper {7} | spring lit {8} | title {9}",
 			Shown ("ScoreText"), Shown ("LifeText"), ball.transform.position, ball.velocity, Angle ("LFlipController"), Angle ("RFlipController"),
-			Angle ("L_Flipper"), Angle ("R_Flipper"), lit, GameObject.Find ("Title") != null ? "shown" : "hidden");
+			Angle ("L_Flipper"), Angle ("R_Flipper"), Lit (), GameObject.Find ("Title") != null ? "shown" : "hidden");
 	}
 
-	static string Shown (string name) {
+	// how many spring segments light (emission colour)
+	public static int Lit () {
+		return new [] { "Shita1(Spring)", "Shita2", "Shita3" }.Count (n => GameObject.Find (n).GetComponent<Renderer> ().material.GetColor ("_EmissionColor").a > 0);
+	}
+
+	public static string Shown (string name) {
 		return GameObject.Find (name).GetComponent<Text> ().text;
 	}
 

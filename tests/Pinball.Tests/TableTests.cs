@@ -1,11 +1,8 @@
 // Plays the example's Main scene through its own commands, as a player would, then reads the scene.
 // The scripts keep static state, so the tests of this one class run one at a time, each from a fresh scene.
-using System;
 using System.IO;
-using System.Linq;
 using System.Threading;
 using UnityEngine;
-using UnityEngine.UI;
 using Xunit;
 
 public class TableTests {
@@ -30,16 +27,8 @@ public class TableTests {
 		return GameObject.Find (name).transform;
 	}
 
-	static string Shown (string name) {
-		return GameObject.Find (name).GetComponent<Text> ().text;
-	}
-
 	static Vector3 Velocity {
 		get { return GameObject.Find ("Ball").GetComponent<Rigidbody> ().velocity; }
-	}
-
-	static int Lit () {
-		return new [] { "Shita1(Spring)", "Shita2", "Shita3" }.Count (n => GameObject.Find (n).GetComponent<Renderer> ().material.GetColor ("_EmissionColor").a > 0);
 	}
 
 	// ReqSender's line from what the commands started, waited for a few seconds at most
@@ -66,16 +55,16 @@ public class TableTests {
 	[Fact]
 	public void PlungerChargesLightsAndLaunchesStraightUp () {
 		Play ("click", "hit Spring", "press Jump", "frames 4");
-		Assert.Equal (0, Lit ());
+		Assert.Equal (0, Table.Lit ());
 		Play ("frames 10");
-		Assert.Equal (1, Lit ());
+		Assert.Equal (1, Table.Lit ());
 		Play ("frames 9");
-		Assert.Equal (2, Lit ());
+		Assert.Equal (2, Table.Lit ());
 		Play ("frames 5");
-		Assert.Equal (3, Lit ());
+		Assert.Equal (3, Table.Lit ());
 		Play ("frames 50", "release Jump");
 		Assert.Equal (new Vector3 (0, 30, 0), Velocity);
-		Assert.Equal (0, Lit ());
+		Assert.Equal (0, Table.Lit ());
 	}
 
 	[Fact]
@@ -104,15 +93,15 @@ public class TableTests {
 	[Fact]
 	public void BumpersPushTheBallAndScore () {
 		Play ("click", "hit Bumper01");
-		Assert.Equal ("000000500", Shown ("ScoreText"));
+		Assert.Equal ("000000500", Table.Shown ("ScoreText"));
 		Assert.Equal (Of ("Bumper01").rotation * Vector3.right * 4, Velocity);
 		Play ("hit Bumper_Cylinder");
-		Assert.Equal ("000001500", Shown ("ScoreText"));
+		Assert.Equal ("000001500", Table.Shown ("ScoreText"));
 		Assert.Equal ((Of ("Ball").position - Of ("Bumper_Cylinder").position).normalized * 8, Velocity);
 		Play ("hit Bumper_Double");
-		Assert.Equal ("000003000", Shown ("ScoreText"));
+		Assert.Equal ("000003000", Table.Shown ("ScoreText"));
 		Play ("hit ScoreGetter");
-		Assert.Equal ("000003100", Shown ("ScoreText"));
+		Assert.Equal ("000003100", Table.Shown ("ScoreText"));
 		Play ("hit Bumper02");
 		Assert.Equal (Of ("Bumper02").rotation * Vector3.up * 12, Velocity);
 	}
@@ -120,19 +109,19 @@ public class TableTests {
 	[Fact]
 	public void ScoreShowsNineDigitsAndTheLives () {
 		Play ("click", "hit ScoreGetter", "enter Rakka");
-		Assert.Equal ("000000100", Shown ("ScoreText"));
-		Assert.Equal ("1", Shown ("LifeText"));
+		Assert.Equal ("000000100", Table.Shown ("ScoreText"));
+		Assert.Equal ("1", Table.Shown ("LifeText"));
 	}
 
 	[Fact]
 	public void ScoreStopsAt999999999 () {
 		ScoreSystem.addScore (999999000);
 		Play ("click", "hit Bumper_Cylinder");
-		Assert.Equal ("999999999", Shown ("ScoreText"));
+		Assert.Equal ("999999999", Table.Shown ("ScoreText"));
 		ScoreSystem.resetScore ();
 		ScoreSystem.addScore (600000000);
 		Play ("hit Bumper_Double");
-		Assert.Equal ("999999999", Shown ("ScoreText"));
+		Assert.Equal ("999999999", Table.Shown ("ScoreText"));
 	}
 
 	[Fact]
@@ -151,11 +140,11 @@ public class TableTests {
 		Play ("enter Rakka");
 		Assert.Equal (new Vector3 (-1.07f, -9.5f, 14.93f), Of ("Ball").position);
 		Play ("enter Rakka");
-		Assert.Equal ("0", Shown ("LifeText"));
+		Assert.Equal ("0", Table.Shown ("LifeText"));
 		Assert.Equal ("姓 名 100 5", Sent ("enter Rakka"));
 		Play ("frames 1");
-		Assert.Equal ("000000000", Shown ("ScoreText"));
-		Assert.Equal ("2", Shown ("LifeText"));
+		Assert.Equal ("000000000", Table.Shown ("ScoreText"));
+		Assert.Equal ("2", Table.Shown ("LifeText"));
 		Assert.NotNull (GameObject.Find ("Title"));
 		Assert.True (StartButton.isPause);
 	}
@@ -195,7 +184,7 @@ public class TableTests {
 		Assert.Equal (still, Velocity);
 		Assert.Equal (0, ScoreSystem.getScore ());
 		Play ("hit Bumper_Cylinder", "frames 3", "enter Restarter");
-		Assert.Equal ("000001000", Shown ("ScoreText"));
+		Assert.Equal ("000001000", Table.Shown ("ScoreText"));
 		Assert.Null (GameObject.Find ("Title"));
 	}
 }
