@@ -34,12 +34,18 @@ public class TableTests {
 	// ReqSender's line from what the commands started, waited for a few seconds at most
 	string Sent (params string[] commands) {
 		string log = Path.Combine (Application.dataPath, "ReqSender.log");
-		int before = File.Exists (log) ? File.ReadAllLines (log).Length : 0;
+		int before = Lines (log).Length;
 		Play (commands);
-		for (int i = 0; i < 50; i++, Thread.Sleep (100))
-			if (File.Exists (log) && File.ReadAllLines (log).Length > before)
-				return File.ReadAllLines (log) [before];
+		for (int i = 0; i < 50; i++, Thread.Sleep (100)) {
+			string[] lines = Lines (log);
+			if (lines.Length > before)
+				return lines [before];
+		}
 		return null;
+	}
+
+	static string[] Lines (string log) {
+		return File.Exists (log) ? File.ReadAllLines (log) : new string [0];
 	}
 
 	[Fact]
