@@ -42,7 +42,7 @@ public class Ball : MonoBehaviour {
 		if (wasDaipan) { 
 			audioSource_daipan.PlayOneShot (audioClip_daipan);
 			wasDaipan = false;
-			rigidbody.velocity = rigidbody.velocity * 0.9f + new UnityEngine.Vector3 (2f, 0, 0)*Random.Range (-1f, 1f);
+			rigidbody.velocity = rigidbody.velocity * 0.9f + new Vector3 (2f, 0, 0)*Random.Range (-1f, 1f);
 			
 			}
 		}
@@ -53,40 +53,40 @@ public class Ball : MonoBehaviour {
 			this.gameObject.transform.position = new Vector3(-1.07f, -9.5f, 14.93f);
 			audioSource_rakka.PlayOneShot(audioClip_rakka);
 			if(ScoreSystem.life<0){
-				int ary = 1;
+				int rank = 1;
 				if (ScoreSystem.getScore () == 999999999) {
-					ary = 0;
+					rank = 0;
 				} else if (ScoreSystem.getScore () >= 100000000) {
 					if (Random.Range (0, 100) < 5) {
-						ary = 7;
+						rank = 7;
 					} else {
-						ary = 1;
+						rank = 1;
 					}
 				} else if (ScoreSystem.getScore () >= 1000000) {
 					if (Random.Range (0, 100) < 5) {
-						ary = 7;
+						rank = 7;
 					} else {
-						ary = 2;
+						rank = 2;
 					}
 				} else if (ScoreSystem.getScore () >= 500000) {
 					if (Random.Range (0, 100) < 10) {
-						ary = 7;
+						rank = 7;
 					} else {
-						ary = 3;
+						rank = 3;
 					}
 
 				} else if (ScoreSystem.getScore () >= 100000) {
-					ary = 3;
+					rank = 3;
 				} else if (ScoreSystem.getScore () >= 20000) {
-					ary = 4;
+					rank = 4;
 				} else if (ScoreSystem.getScore () == 0) {
-					ary = 6;
+					rank = 6;
 				} else if (ScoreSystem.getScore () < 20000) {
-					ary = 5;
+					rank = 5;
 				}
-				System.Diagnostics.Process p = new System.Diagnostics.Process ();
+				Process p = new Process ();
 				p.StartInfo.FileName = Application.dataPath + "/ReqSender.exe";
-			    p.StartInfo.Arguments = "姓 名 " + ScoreSystem.getScore () + " " + ary;
+			    p.StartInfo.Arguments = "姓 名 " + ScoreSystem.getScore () + " " + rank;
 				p.StartInfo.CreateNoWindow = true;
 				p.StartInfo.UseShellExecute = false;
 				p.Start ();
