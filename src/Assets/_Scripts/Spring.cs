@@ -21,7 +21,7 @@ public class Spring : MonoBehaviour {
 			Debug.Log("Spring");
 		}
 	}
-	void OnCollisionExit(Collision collsion){
+	void OnCollisionExit(Collision collision){
 		Collision_Ball = false;
 		}
 }
