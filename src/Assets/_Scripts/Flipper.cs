@@ -30,21 +30,18 @@ public class Flipper : MonoBehaviour {
 		//左折
 		if(Input.GetButton("Left Flip")){
 
-			Vector3 tmp = L_Flipper.transform.eulerAngles;
-			if( tmp.z < 60){
+			if( L_Flipper.transform.eulerAngles.z < 60){
 				L_Flipper.transform.Rotate(new Vector3(0,0,RotationSpeed));
 			}
 		}else{
-			Vector3 tmp = L_Flipper.transform.eulerAngles;
-			if( tmp.z > 5){
+			if( L_Flipper.transform.eulerAngles.z > 5){
 				L_Flipper.transform.Rotate(new Vector3(0,0,-RotationSpeed));
 			}
 		}
 		//右折
 		if(Input.GetButton("Right Flip")){
 
-			Vector3 tmp = R_Flipper.transform.eulerAngles;
-			if(Mathf.Abs(tmp.z) < 60){
+			if(Mathf.Abs(R_Flipper.transform.eulerAngles.z) < 60){
 				R_Flipper.transform.Rotate(new Vector3(0,0,RotationSpeed));
 			}
 		}else if(Mathf.Abs(R_Flipper.transform.eulerAngles.z) > 5){

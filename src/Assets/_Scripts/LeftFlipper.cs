@@ -24,13 +24,12 @@ public class LeftFlipper : MonoBehaviour {
 
 		// 左フリッパーの回転
 		if (LeftFlip) {
-			Vector3 tmp = LFlipController.transform.eulerAngles;//FlipperControllerのtransform参照、eulerAngles（これが実際の値になる）で回転できる
-			if( tmp.z <= rotationMax){//左フリッパーの回転の制限なのだが、eulerAnglesはz軸回転だけなので、左右対称的なz回転にしなくちゃいけない。
+			//FlipperControllerのtransform参照、eulerAngles（これが実際の値になる）で回転できる
+			if( LFlipController.transform.eulerAngles.z <= rotationMax){//左フリッパーの回転の制限なのだが、eulerAnglesはz軸回転だけなので、左右対称的なz回転にしなくちゃいけない。
 				LFlipController.transform.Rotate(new Vector3(0,0,RotationSpeed));//度数法で表記
 			}
 		}else{
-			Vector3 tmp = LFlipController.transform.eulerAngles;
-			if( tmp.z >= rotationMin){
+			if( LFlipController.transform.eulerAngles.z >= rotationMin){
 				LFlipController.transform.Rotate(new Vector3(0,0,-RotationSpeed));
 			}
 		}
@@ -55,9 +54,8 @@ public class LeftFlipper : MonoBehaviour {
 		
 
 	void OnCollisionEnter(Collision collision){
-		Vector3 tmp = LFlipController.transform.eulerAngles;
 		//左フリッパーの回転制限
-		if(tmp.z<60 ){
+		if(LFlipController.transform.eulerAngles.z<60 ){
 			//左側が起きてないともう一つ上のifを読まず外に出る。
 			if( LFlipController.transform.eulerAngles.z > 5 && Input.GetButton("Left Flip")){
 				Collision_Ball = true;//フリッパーとボールがぶつかったらtrueになる

@@ -24,13 +24,11 @@ public class RightFlipper : MonoBehaviour {
 
 		// 右フリッパーの回転
 		if (RightFlip) {
-			Vector3 tmp = RFlipController.transform.eulerAngles;
-			if( Mathf.Abs(tmp.z)	<= rotationMax){
+			if( Mathf.Abs(RFlipController.transform.eulerAngles.z)	<= rotationMax){
 				RFlipController.transform.Rotate(new Vector3(0,0,RotationSpeed));
 			}
 		}else{
-			Vector3 tmp = RFlipController.transform.eulerAngles;
-			if( Mathf.Abs(tmp.z) >= rotationMin){
+			if( Mathf.Abs(RFlipController.transform.eulerAngles.z) >= rotationMin){
 				RFlipController.transform.Rotate(new Vector3(0,0,-RotationSpeed));
 			}
 		}
@@ -55,9 +53,8 @@ public class RightFlipper : MonoBehaviour {
 	
 
 	void OnCollisionEnter(Collision collision){
-		Vector3 tmp = RFlipController.transform.eulerAngles;
 		//右フリッパーの回転制限
-		if(Mathf.Abs(tmp.z)<60 ){
+		if(Mathf.Abs(RFlipController.transform.eulerAngles.z)<60 ){
 			if( Mathf.Abs(RFlipController.transform.eulerAngles.z) > 5 && Input.GetButton("Right Flip")){
 				Collision_Ball = true;
 				Debug.Log("Hit");
