@@ -7,7 +7,7 @@ public class Bumper01 : MonoBehaviour {
 	private bool emitFlag;
 	private GameObject Object_Ball;
 	private GameObject Object_Bumper01;
-	private Rigidbody Rigidbody_Ball = new Rigidbody ();//新しくRigidbodyインスタンスを生成 
+	private Rigidbody Rigidbody_Ball;
 
 	// Use this for initialization
 	void Start () {

@@ -4,7 +4,7 @@ public class Bumper02 : MonoBehaviour {
 	public float Force;
 	private bool Collision_Ball;
 	private GameObject Object_Ball;
-	private Rigidbody Rigidbody_Ball = new Rigidbody ();//新しくRigidbodyインスタンスを生成 
+	private Rigidbody Rigidbody_Ball;
 
 	// Use this for initialization
 	void Start () {

@@ -11,7 +11,7 @@ public class LeftFlipper : MonoBehaviour {
 	private bool LeftFlip;
 	private GameObject Object_Ball;
 	private GameObject LFlipController;
-	private Rigidbody Rigidbody_Ball = new Rigidbody ();//新しくRigidbodyインスタンスを生成
+	private Rigidbody Rigidbody_Ball;
 
 	// Use this for initialization
 	void Start () {

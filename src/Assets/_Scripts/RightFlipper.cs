@@ -11,7 +11,7 @@ public class RightFlipper : MonoBehaviour {
 	private bool RightFlip;
 	private GameObject Object_Ball;
 	private GameObject RFlipController;
-	private Rigidbody Rigidbody_Ball = new Rigidbody ();//新しくRigidbodyインスタンスを生成
+	private Rigidbody Rigidbody_Ball;
 
 	// Use this for initialization
 	void Start () {
